@@ -97,7 +97,7 @@ namespace CsvDb {
 			failure = (!_query.allrows) && !_query.rows.Contains(realrow);
 			bool parseerror = false;
 			
-			this._reading = true;
+			new Thread(this.ReadRows).Start();
 			while(this.GetNextRow(out var curRow)) {
 				// Row 0 is the header line when the first line is a header, so it is kept even if
 				// not selected.
@@ -119,14 +119,8 @@ namespace CsvDb {
 			}
 			
 			CsvDbResultSet set2 = new CsvDbResultSet();
-			if (_query.allfields == false) {
-				CsvDbResultSet.MetaData[] metadata = new CsvDbResultSet.MetaData[this._query.columns.Length];
-				for (int x = 0; x < _query.columns.Length; x++)
-					metadata[x] = results.metaData[_query.columns[x]];
-				set2.metaData = metadata;
-			} else {
-				set2.metaData = results.metaData;
-			}
+			// SetQuery has already narrowed metaData to the selected columns.
+			set2.metaData = results.metaData;
 			
 			// Array.Copy treats the 2-D arrays as flat row-major. With 3 columns and 2 matched
 			// rows of 5 allocated, the first 6 elements are copied.
@@ -156,12 +150,13 @@ namespace CsvDb {
 				ReadNextRow(out _row); // so it can reset values
 			
 			while (count < _totalrows && !_failure) {
-				ReadNextRow(out _row);
+				// At end of file with nothing read, fewer rows exist than were asked for.
+				if (!ReadNextRow(out _row) && _field == 0 && _charidx == 0) break;
 				// At end of file with no trailing line break, the last field is still in _charbuf
 				// and is flushed into the last cell here.
 				if (_buf == null && !_eof) {
 					_eof = true;
-					_row[_row.Length-1] = new string(_charbuf, 0, this._charidx);
+					if (!_ignorefield && _charidx != 0) _row[_fieldidx] = new string(_charbuf, 0, this._charidx);
 				}
 				count++;
 				
@@ -472,10 +467,15 @@ namespace CsvDb {
 					prev = cur;
 				}
 			}
+			// A last line without a line break still counts as a line.
+			if (prev != 0x00 && !isLineBreaker(prev)) {
+				totalrows++;
+				if (currentcolumn + 1 > maxcolumns) maxcolumns = currentcolumn + 1;
+			}
 			if (_firstlineisheader) totalrows--;
 			fr.Stop();
 			_totalrows = totalrows;
-			// A file with no line break counts as one column.
+			// An empty file counts as one column.
 			if (maxcolumns == 0) {
 				this._totalcolumns = 1;
 			} else {

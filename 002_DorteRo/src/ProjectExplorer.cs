@@ -43,6 +43,8 @@ namespace DorteRo
         private System.Windows.Forms.ContextMenuStrip tableContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem tablePropertiesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem removeTableToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem dataViewerToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip cleanStratContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem addCleanStratToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip clusterStratContextMenuStrip;
@@ -1074,6 +1076,8 @@ namespace DorteRo
             this.tableContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.tablePropertiesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeTableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataViewerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cleanStratContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.addCleanStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.clusterStratContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -1121,11 +1125,27 @@ namespace DorteRo
             // tableContextMenuStrip
             // 
             this.tableContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+                this.dataViewerToolStripMenuItem,
+                this.editToolStripMenuItem,
                 this.tablePropertiesToolStripMenuItem,
                 this.removeTableToolStripMenuItem});
             this.tableContextMenuStrip.Name = "contextMenuStrip1";
             this.tableContextMenuStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-            this.tableContextMenuStrip.Size = new System.Drawing.Size(125, 48);
+            this.tableContextMenuStrip.Size = new System.Drawing.Size(161, 92);
+            // 
+            // dataViewerToolStripMenuItem
+            // 
+            this.dataViewerToolStripMenuItem.Name = "dataViewerToolStripMenuItem";
+            this.dataViewerToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
+            this.dataViewerToolStripMenuItem.Text = "View data";
+            this.dataViewerToolStripMenuItem.Click += new System.EventHandler(this.dataViewerToolStripMenuItem_Click);
+            // 
+            // editToolStripMenuItem
+            // 
+            this.editToolStripMenuItem.Name = "editToolStripMenuItem";
+            this.editToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
+            this.editToolStripMenuItem.Text = "Edit data source";
+            this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
             // tablePropertiesToolStripMenuItem
             // 

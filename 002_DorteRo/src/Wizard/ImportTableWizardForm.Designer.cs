@@ -133,6 +133,9 @@ namespace DorteRo.Wizard
             }
             else if (currentPageIndex == 2)
             {
+                // The wizard stays on this page while the source cannot be reached.
+                if (!testOledbConnectionString())
+                    return;
                 // Get the supplied connection datasource parameters          
                 this._wizardtableselection.SetParams(currentConnection);
             }

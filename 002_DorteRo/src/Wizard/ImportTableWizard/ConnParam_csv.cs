@@ -25,7 +25,8 @@ namespace DorteRo.Wizard.ImportTableWizard
                 // For text files, the data source is the folder and the table is the file name.
                 // For example, C:\data\people.csv gives folder C:\data and table people.csv.
                 currentConnection.ConnectionString = DataFactory.GetConnectionString(Oledbtype,
-                    "", "", Path.GetDirectoryName(csvFileNameTextBox.Text), false, "", "");
+                    "", "", Path.GetDirectoryName(csvFileNameTextBox.Text), firstLineHeaderCheckBox.Checked,
+                    seperatorTextBox.Text, enclosureTextBox.Text);
                 currentConnection.Tablename = Path.GetFileName(csvFileNameTextBox.Text);
                 nextButton.Enabled = true;
                 nextButton.Focus();

@@ -1,0 +1,25 @@
+using System;
+using match_interop;
+
+namespace DorteRo.Application.Strategy_Classes.Cleaning
+{
+    /// <summary>
+    /// The cleaning of one column: case transformation and removal of special characters.
+    /// </summary>
+    [Serializable]
+    public class CleanColDef : ICleanColDef
+    {
+        public string ColumnName { get; set; }
+        public string ColumnTypeName { get; set; }
+        public ICleanColDef.CaseTransFormationType CaseTransform { get; set; }
+        public ICleanColDef.CharacterCleaningType RemoveSpecialChars { get; set; }
+
+        public CleanColDef(string _colname, string _typename)
+        {
+            ColumnName = _colname;
+            ColumnTypeName = _typename;
+            CaseTransform = ICleanColDef.CaseTransFormationType.None;
+            RemoveSpecialChars = ICleanColDef.CharacterCleaningType.None;
+        }
+    }
+}
