@@ -3,9 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DorteRo.Application;
 using DorteRo.Application.Strategy_Classes.Linking;
-using DorteRo.Base.ApplicationSplitView.RightPane;
-using DorteRo.DMT_OLEDB;
-using DorteRo.Threads;
 using Xunit;
 
 namespace DorteRo.Tests
@@ -13,61 +10,8 @@ namespace DorteRo.Tests
     /// <summary>
     /// The Application Explorer as MainForm creates it: its tree, menus, tabs and dialogs.
     /// </summary>
-    public class ExplorerTests : IDisposable
+    public class ExplorerTests : ProgramTest
     {
-        private readonly string dir = Ui.TempFolder();
-        private readonly MainForm form = new MainForm();
-        private readonly ProjectExplorer explorer;
-        private readonly ApplicationFile app;
-        private readonly TreeView tree;
-
-        public ExplorerTests()
-        {
-            Ui.Csv(dir, "people.csv", "name;city", "Ann;Oslo", "Bob;Lima");
-            form.Show();
-            Ui.Pump();
-            explorer = Ui.Get<ProjectExplorer>(form, "projectExplorer");
-            app = Ui.Get<ApplicationFile>(form, "applicationFile");
-            tree = Ui.Get<TreeView>(explorer, "tv_project");
-        }
-
-        public void Dispose()
-        {
-            form.Close();
-            form.Dispose();
-        }
-
-        private TableConfig addTable(string name)
-        {
-            TableConfig table = new TableConfig(name, DataFactory.GetConnectionString(DatabaseType.TXTCSV, "", "", dir, true, ";", "\""),
-                "people.csv", DatabaseType.TXTCSV, 2);
-            app.TableList.Add(table);
-            explorer.RefreshTreeView();
-            return table;
-        }
-
-        private TabControl tabs { get { return Ui.Get<RightPaneTabControl>(explorer, "RightPanelUserControl").tabControl1; } }
-
-        private string[] tabTexts { get { return tabs.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray(); } }
-
-        private TreeNode node(params string[] path)
-        {
-            TreeNode n = tree.Nodes[0];
-            foreach (string text in path) n = n.Nodes.Cast<TreeNode>().First(c => c.Text == text);
-            return n;
-        }
-
-        private void select(TreeNode n)
-        {
-            tree.SelectedNode = n;
-            Ui.Pump();
-        }
-
-        private ToolStripMenuItem menu(string field)
-        {
-            return Ui.Get<ToolStripMenuItem>(form, field);
-        }
-
         /// <summary>Edits the selected node's label as a user does, ending with Enter.</summary>
         private void rename(string label)
         {
