@@ -38,6 +38,9 @@ namespace DorteRo.ResultReport.ClusterReport
 
             this.executedStrategy = _inputstrategy;
             this.resultTable = _inputtable;
+            // The grid's handle is made before binding: under Mono, making it later rebinds the
+            // grid and undoes the column settings below.
+            IntPtr gridhandle = this.dgv_data.Handle;
             this.dgv_data.DataSource = _inputtable.DefaultView;
             foreach (DataGridViewColumn c in dgv_data.Columns)
             {
