@@ -17,36 +17,6 @@ namespace DorteRo.Tests
     /// </summary>
     public class ImportWizardTests : ProgramTest
     {
-        private ImportTableWizardForm wizard;
-
-        private Button next { get { return Ui.Get<Button>(wizard, "NextButton"); } }
-
-        private int page { get { return Ui.Get<int>(wizard, "currentPageIndex"); } }
-
-        private void open(ImportTableWizardForm.WizardType type = ImportTableWizardForm.WizardType.DataSource)
-        {
-            wizard = new ImportTableWizardForm(app, explorer, type);
-            wizard.Show(form);
-            Ui.Pump();
-        }
-
-        /// <summary>Intro, then a source type, up to its connection parameters page.</summary>
-        private void chooseSource(string type)
-        {
-            Ui.Click(next);
-            Ui.Find<RadioButton>(wizard, type).Checked = true;
-            Ui.Click(next);
-        }
-
-        /// <summary>Intro, CSV, the file: on to the table name page.</summary>
-        private TextBox toTableName(string file)
-        {
-            chooseSource("Text file (CSV)");
-            Ui.Find<TextBox>(wizard, "csvFileNameTextBox").Text = file;
-            Ui.Click(next);
-            return Ui.Get<TextBox>(Ui.Get<TableSelection>(wizard, "_wizardtableselection"), "tableAliasTextBox");
-        }
-
         private DataGridView dataView(string table)
         {
             TabPage tab = tabs.TabPages.Cast<TabPage>().First(p => p.Text == "Data View (" + table + ")");

@@ -5,6 +5,8 @@ using DorteRo.Application;
 using DorteRo.Base.ApplicationSplitView.RightPane;
 using DorteRo.DMT_OLEDB;
 using DorteRo.Threads;
+using DorteRo.Wizard;
+using DorteRo.Wizard.ImportTableWizard;
 
 namespace DorteRo.Tests
 {
@@ -65,6 +67,36 @@ namespace DorteRo.Tests
         protected ToolStripMenuItem menu(string field)
         {
             return Ui.Get<ToolStripMenuItem>(form, field);
+        }
+
+        protected ImportTableWizardForm wizard;
+
+        protected Button next { get { return Ui.Get<Button>(wizard, "NextButton"); } }
+
+        protected int page { get { return Ui.Get<int>(wizard, "currentPageIndex"); } }
+
+        protected void open(ImportTableWizardForm.WizardType type = ImportTableWizardForm.WizardType.DataSource)
+        {
+            wizard = new ImportTableWizardForm(app, explorer, type);
+            wizard.Show(form);
+            Ui.Pump();
+        }
+
+        /// <summary>Intro, then a source type, up to its connection parameters page.</summary>
+        protected void chooseSource(string type)
+        {
+            Ui.Click(next);
+            Ui.Find<RadioButton>(wizard, type).Checked = true;
+            Ui.Click(next);
+        }
+
+        /// <summary>Intro, CSV, the file: on to the table name page.</summary>
+        protected TextBox toTableName(string file)
+        {
+            chooseSource("Text file (CSV)");
+            Ui.Find<TextBox>(wizard, "csvFileNameTextBox").Text = file;
+            Ui.Click(next);
+            return Ui.Get<TextBox>(Ui.Get<TableSelection>(wizard, "_wizardtableselection"), "tableAliasTextBox");
         }
     }
 }

@@ -57,8 +57,9 @@ namespace DorteRo.Wizard.MatchWizard
             this.Controls.Add(this.dgv_columns);
             this.Controls.Add(_caption);
             this.Size = new Size(486, 241);
-            // The list is bound each time the page shows, so columns another page has claimed
-            // since are left out.
+            // The list is bound each time the page is placed or shows, so columns another page
+            // has claimed since are left out.
+            this.ParentChanged += delegate { this.bindColumns(); };
             this.VisibleChanged += delegate { if (this.Visible) this.bindColumns(); };
             this.Paint += delegate { this.refreshNextButton(); };
             this.bindColumns();
