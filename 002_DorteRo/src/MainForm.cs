@@ -130,8 +130,10 @@ namespace DorteRo
                 _license.MinimizeBox = false;
                 _license.ShowInTaskbar = false;
                 _license.StartPosition = FormStartPosition.CenterParent;
-                _license.ClientSize = new Size(380, 230);
-                _license.Controls.Add(new LicensePanel(GetLicenseType()));
+                LicensePanel _panel = new LicensePanel(GetLicenseType());
+                _license.Controls.Add(_panel);
+                // The panel's labels grow with the font, so the dialog takes the panel's size.
+                _license.ClientSize = _panel.PreferredSize + new Size(12, 12);
                 _license.ShowDialog(this);
             }
         }
