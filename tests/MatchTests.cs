@@ -206,20 +206,18 @@ namespace DorteRo.Tests
             }
         }
 
-        private static string[] clusters(TableConfig table, ClusterStrategy strat, params string[][] records)
+        /// <summary>Runs the config on a table of the given records, as the Run button does.</summary>
+        private string[] clusters(TableConfig table, ClusterStrategy strat, params string[][] records)
         {
-            DataTable input = new DataTable();
-            foreach (string column in new[] { "name", "city", "phone" }) input.Columns.Add(column);
-            foreach (string[] record in records) input.Rows.Add(record.Select(v => v == null ? (object)DBNull.Value : v).ToArray());
-            int segments;
-            DataTable result = MatchInterop.InteropClusterTable(input, strat.Data, strat.DedupeType, out segments);
+            Ui.Csv(dir, table.SourceTableName, new[] { "name;city;phone" }.Concat(records.Select(r => string.Join(";", r))).ToArray());
+            DataTable result = DorteRo.Threads.Match_InteropThread.GetInstance().Run(strat).Result;
             return result.Rows.Cast<DataRow>().Select(r => r["ClusterId"] + ":" + r["name"] + (strat.DedupeType == MatchInterop.DeduplicationType.NONE ? "" : ":" + r["Dedupe"])).ToArray();
         }
 
         [Fact]
         public void RecordsAreAlikeWithinASegmentUpToAFifthOfTheLongerValue()
         {
-            TableConfig table = addTable("t");
+            TableConfig table = addTable("t", "t.csv");
             ClusterStrategy byCity = matchOn(table, "name", "city");
             Assert.Equal(new[] { "1:ABCDE", "1:ABCDX", "2:ABCDE" },
                 clusters(table, byCity, new[] { "ABCDE", "Oslo", "" }, new[] { "ABCDX", "Oslo", "" }, new[] { "ABCDE", "Lima", "" }));
@@ -230,7 +228,7 @@ namespace DorteRo.Tests
         [Fact]
         public void ClustersAreTransitiveGroupsOfAlikeRecords()
         {
-            TableConfig table = addTable("t");
+            TableConfig table = addTable("t", "t.csv");
             Assert.Equal(new[] { "1:AAAAAAAAAA", "1:AAAAAAAABB", "1:AAAAAABBBB", "2:CCCCCCCCCC" }, clusters(table, matchOn(table, "name"),
                 new[] { "AAAAAAAAAA", "", "" }, new[] { "CCCCCCCCCC", "", "" }, new[] { "AAAAAAAABB", "", "" }, new[] { "AAAAAABBBB", "", "" }));
         }
@@ -238,7 +236,7 @@ namespace DorteRo.Tests
         [Fact]
         public void CleaningChangesWhatIsAlikeAndEmptyValuesMatchOnlyEmptyOnes()
         {
-            TableConfig table = addTable("t");
+            TableConfig table = addTable("t", "t.csv");
             ClusterStrategy strat = matchOn(table, "name", dedupe: true);
             string[][] records = { new[] { "o'neil", "Oslo", null }, new[] { "ONEIL", "Oslo", "111" }, new[] { "", "Oslo", "222" }, new string[] { null, null, null } };
             Assert.Equal(new[] { "1:o'neil:2", "2:ONEIL:3", "3::2", "3::0" }, clusters(table, strat, records));

@@ -153,7 +153,7 @@ namespace CsvDb {
 				// At end of file with nothing read, fewer rows exist than were asked for.
 				if (!ReadNextRow(out _row) && _field == 0 && _charidx == 0) break;
 				// At end of file with no trailing line break, the last field is still in _charbuf
-				// and is flushed into the last cell here.
+				// and is flushed into its cell here.
 				if (_buf == null && !_eof) {
 					_eof = true;
 					if (!_ignorefield && _charidx != 0) _row[_fieldidx] = new string(_charbuf, 0, this._charidx);
