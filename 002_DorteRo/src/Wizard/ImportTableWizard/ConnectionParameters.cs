@@ -9,6 +9,7 @@ namespace DorteRo.Wizard.ImportTableWizard
     public class ConnectionParameters : UserControl
     {
         private Button nextButton;
+        private ConnectionParamUserControl page;
 
         public ConnectionParameters(Button _nextbutton)
         {
@@ -18,9 +19,9 @@ namespace DorteRo.Wizard.ImportTableWizard
 
         public void SetParams(TableConnectionFieldSet _fieldset)
         {
-            foreach (Control _old in this.Controls)
-                _old.Dispose();
-            this.Controls.Clear();
+            // Disposing the page of an earlier choice also takes it out of Controls.
+            if (this.page != null)
+                this.page.Dispose();
             ConnectionParamUserControl _page;
             switch (_fieldset.OledbType)
             {
@@ -39,6 +40,7 @@ namespace DorteRo.Wizard.ImportTableWizard
             }
             _page.Dock = DockStyle.Fill;
             this.Controls.Add(_page);
+            this.page = _page;
         }
     }
 }

@@ -62,7 +62,6 @@ namespace DorteRo.Wizard.MatchWizard
             this.ParentChanged += delegate { this.bindColumns(); };
             this.VisibleChanged += delegate { if (this.Visible) this.bindColumns(); };
             this.Paint += delegate { this.refreshNextButton(); };
-            this.bindColumns();
         }
 
         private static DataGridViewTextBoxColumn textColumn(string _property, string _header, float _weight)
