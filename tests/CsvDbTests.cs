@@ -45,6 +45,9 @@ namespace DorteRo.Tests
             Assert.Equal(new[] { "Ann", "Oslo", "a;\"b\"" }, row(t, 0));
             Assert.Equal(new[] { "Bob", "<null>", "c" }, row(t, 1));
             Assert.Equal(new[] { "Cy", "Lima", "d" }, row(t, 2));
+
+            File.WriteAllText(Path.Combine(dir, "quoted.csv"), "a;b\n1;\"x y\"");
+            Assert.Equal(new[] { "1", "x y" }, row(fill("SELECT TOP 1000 * FROM quoted.csv", connection()), 0));
         }
 
         [Fact]

@@ -126,12 +126,17 @@ namespace DorteRo.Tests
             Assert.Empty(people.ClusterStratList);
             Assert.NotNull(node("people", "Matching", "Click here to match your data."));
 
-            select(node("other"));
+            // The table goes with its data view, cleaning and matching tabs open.
+            select(node("people"));
+            explorer.AddCleaningStrategy();
+            select(node("people"));
+            explorer.AddClusteringStrategy();
+            Assert.Equal(new[] { "Data View (people)", "Cleaning config (Cleaning config 1)", "Matching config (Matching config 1)" }, tabTexts);
             select(node("people"));
             using (Dialogs.Answer("Yes")) explorer.RemoveTable();
             Assert.Equal(new[] { other }, app.TableList);
             Assert.Equal(new[] { "other" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal(new[] { "Data View (other)" }, tabTexts);
+            Assert.Empty(tabTexts);
         }
 
         [Fact]

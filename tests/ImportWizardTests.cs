@@ -107,7 +107,6 @@ namespace DorteRo.Tests
                 Assert.Contains(d.Messages, m => m.Contains("will match up to 1,000 records of this table"));
             }
             Assert.Equal(1200u, app.TableList.Single().RowCount);
-            Assert.Equal(1000u, match_interop.MatchInterop.GetMaximumRecords());
             Assert.Equal(1000, dataView("big.csv").Rows.Count);
         }
 

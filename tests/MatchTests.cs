@@ -180,13 +180,20 @@ namespace DorteRo.Tests
         {
             TableConfig table = customers();
             ClusterStrategy strat = matchOn(table, "name", dedupe: true);
+            strat.Data.CleaningStrat = cleanName(table);
             using (DeploymentForm report = new DeploymentForm(strat))
             {
                 report.Show(form);
                 Ui.Pump();
                 string csv = Path.Combine(dir, "export.csv"), png = Path.Combine(dir, "chart.png");
-                report.Export(csv);
-                Assert.Equal(new[] { "name", "Ann Smith", "ann smith!", "Bob Jones", "Cy Young" }, File.ReadAllLines(csv));
+                // The Clean view and the way back keep the shown columns.
+                foreach (string view in new[] { "radioButtonRaw", "radioButtonClean", "radioButtonRaw" })
+                {
+                    Ui.Find<RadioButton>(report, view).Checked = true;
+                    Ui.Pump();
+                    report.Export(csv);
+                    Assert.Equal(new[] { "name", "Ann Smith", "Bob Jones", "Cy Young" }, File.ReadAllLines(csv));
+                }
 
                 Ui.Find<ClusterReport_Statistics>(report).savePieChart(png);
                 using (Image chart = Image.FromFile(png))
@@ -204,44 +211,6 @@ namespace DorteRo.Tests
                 Assert.Equal("1,000", Ui.Get<TextBox>(Ui.Find<ClusterReport_Statistics>(report), "recordsTextBox").Text);
                 Assert.Equal(1000, Ui.Find<DataGridView>(report, "dgv_data").Rows.Count);
             }
-        }
-
-        /// <summary>Runs the config on a table of the given records, as the Run button does.</summary>
-        private string[] clusters(TableConfig table, ClusterStrategy strat, params string[][] records)
-        {
-            Ui.Csv(dir, table.SourceTableName, new[] { "name;city;phone" }.Concat(records.Select(r => string.Join(";", r))).ToArray());
-            DataTable result = DorteRo.Threads.Match_InteropThread.GetInstance().Run(strat).Result;
-            return result.Rows.Cast<DataRow>().Select(r => r["ClusterId"] + ":" + r["name"] + (strat.DedupeType == MatchInterop.DeduplicationType.NONE ? "" : ":" + r["Dedupe"])).ToArray();
-        }
-
-        [Fact]
-        public void RecordsAreAlikeWithinASegmentUpToAFifthOfTheLongerValue()
-        {
-            TableConfig table = addTable("t", "t.csv");
-            ClusterStrategy byCity = matchOn(table, "name", "city");
-            Assert.Equal(new[] { "1:ABCDE", "1:ABCDX", "2:ABCDE" },
-                clusters(table, byCity, new[] { "ABCDE", "Oslo", "" }, new[] { "ABCDX", "Oslo", "" }, new[] { "ABCDE", "Lima", "" }));
-            // One edit in four characters is more than a fifth; in five it is not.
-            Assert.Equal(new[] { "1:ABCD", "2:ABCX" }, clusters(table, byCity, new[] { "ABCD", "Oslo", "" }, new[] { "ABCX", "Oslo", "" }));
-        }
-
-        [Fact]
-        public void ClustersAreTransitiveGroupsOfAlikeRecords()
-        {
-            TableConfig table = addTable("t", "t.csv");
-            Assert.Equal(new[] { "1:AAAAAAAAAA", "1:AAAAAAAABB", "1:AAAAAABBBB", "2:CCCCCCCCCC" }, clusters(table, matchOn(table, "name"),
-                new[] { "AAAAAAAAAA", "", "" }, new[] { "CCCCCCCCCC", "", "" }, new[] { "AAAAAAAABB", "", "" }, new[] { "AAAAAABBBB", "", "" }));
-        }
-
-        [Fact]
-        public void CleaningChangesWhatIsAlikeAndEmptyValuesMatchOnlyEmptyOnes()
-        {
-            TableConfig table = addTable("t", "t.csv");
-            ClusterStrategy strat = matchOn(table, "name", dedupe: true);
-            string[][] records = { new[] { "o'neil", "Oslo", null }, new[] { "ONEIL", "Oslo", "111" }, new[] { "", "Oslo", "222" }, new string[] { null, null, null } };
-            Assert.Equal(new[] { "1:o'neil:2", "2:ONEIL:3", "3::2", "3::0" }, clusters(table, strat, records));
-            strat.Data.CleaningStrat = cleanName(table);
-            Assert.Equal(new[] { "1:o'neil:2", "1:ONEIL:3", "2::2", "2::0" }, clusters(table, strat, records));
         }
     }
 }

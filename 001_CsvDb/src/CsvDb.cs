@@ -156,6 +156,8 @@ namespace CsvDb {
 				// and is flushed into its cell here.
 				if (_buf == null && !_eof) {
 					_eof = true;
+					// The closing enclose is still stored, as at the in-line field end.
+					if (_escapeenclose && _charidx != 0) _charidx--;
 					if (!_ignorefield && _charidx != 0) _row[_fieldidx] = new string(_charbuf, 0, this._charidx);
 				}
 				count++;

@@ -42,7 +42,7 @@ namespace CsvDb {
 		}
 		
 		public IDataReader ExecuteReader(CommandBehavior behavior) {
-			return new CsvDbDataReader(this.execute(), (behavior & CommandBehavior.CloseConnection) != 0 ? _connection : null);
+			return new CsvDbDataReader(this.execute());
 		}
 		
 		/// <summary>
@@ -54,9 +54,7 @@ namespace CsvDb {
 			return set.data[0, 0] ?? DBNull.Value;
 		}
 		
-		public int ExecuteNonQuery() {
-			return this.execute().recordsAffected;
-		}
+		public int ExecuteNonQuery() { throw new NotSupportedException(); }
 		
 		public IDbDataParameter CreateParameter() { return new CsvDbParameter(null, DbType.String); }
 		

@@ -8,13 +8,11 @@ namespace CsvDb {
 	/// </summary>
 	public class CsvDbDataReader : IDataReader {
 		private CsvDb.CsvDbResultSet _set;
-		private CsvDbConnection _closeconnection;
 		private int _row = -1;
 		private bool _closed;
 		
-		internal CsvDbDataReader(CsvDb.CsvDbResultSet set, CsvDbConnection closeconnection) {
+		internal CsvDbDataReader(CsvDb.CsvDbResultSet set) {
 			_set = set;
-			_closeconnection = closeconnection;
 		}
 		
 		private int rowCount { get { return _set.data == null ? 0 : _set.data.GetLength(0); } }
@@ -23,10 +21,7 @@ namespace CsvDb {
 		
 		public bool NextResult() { return false; }
 		
-		public void Close() {
-			_closed = true;
-			if (_closeconnection != null) _closeconnection.Close();
-		}
+		public void Close() { _closed = true; }
 		
 		public void Dispose() { this.Close(); }
 		

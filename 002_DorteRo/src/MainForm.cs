@@ -59,7 +59,7 @@ namespace DorteRo
         }
 
         /// <summary>
-        /// The licence level: up to 1000 records Free, up to 10000 Expanded, otherwise Expiring
+        /// The license level: up to 1000 records Free, up to 10000 Expanded, otherwise Expiring
         /// within 30 days and Unlimited after that.
         /// </summary>
         public static LicensePanel.LicenseType GetLicenseType()

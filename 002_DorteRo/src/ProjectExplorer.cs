@@ -860,7 +860,8 @@ namespace DorteRo
                 if (_tbconf != null)
                 {
                     this.CurrentApplicationFile.TableList.Remove(_tbconf);
-                    foreach (DmtTabPage _tabpage in this.RightPanelUserControl.tabControl1.TabPages)
+                    // A copy of the pages, since removing a page from the live collection skips the next one.
+                    foreach (DmtTabPage _tabpage in new System.Collections.ArrayList(this.RightPanelUserControl.tabControl1.TabPages))
                     {
                         if (_tabpage.ObjectParentTable == _tbconf.TableName.ToString())
                         {

@@ -1,5 +1,5 @@
 // Stand-in for match_interop, the matching engine's interop library, which cannot be had here.
-// Its licence members always refuse: they report the limited licence (1000 records, no linking,
+// Its license members always refuse: they report the limited license (1000 records, no linking,
 // no days valid, no licensee). Its engine members do the real work: cleaning a table, and
 // clustering records into groups of likely duplicates (Levenshtein distance within segments).
 using System;
@@ -52,7 +52,7 @@ namespace match_interop
     {
         public enum DeduplicationType { NONE, fuzzy }
 
-        // Licence: this stand-in always answers with the limited licence.
+        // License: this stand-in always answers with the limited license.
         public static bool GetLink() { return false; }
 
         public static UInt32 GetMaximumRecords() { return 1000; }

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using DorteRo.Application.Strategy_Classes.Clustering;
 
 namespace DorteRo.MatchJob
 {
@@ -11,7 +10,6 @@ namespace DorteRo.MatchJob
     /// </summary>
     public class MatchRun
     {
-        public ClusterStrategy Strategy { get; private set; }
         public DataTable Result { get; private set; }
         public int Records { get; private set; }
         public int Segments { get; private set; }
@@ -21,9 +19,8 @@ namespace DorteRo.MatchJob
         public int Clusters { get; private set; }
         public String Duration { get; private set; }
 
-        public MatchRun(ClusterStrategy _strat, DataTable _result, int _records, int _segments, TimeSpan _duration)
+        public MatchRun(DataTable _result, int _records, int _segments, TimeSpan _duration)
         {
-            Strategy = _strat;
             Result = _result;
             Records = _records;
             Segments = _segments;

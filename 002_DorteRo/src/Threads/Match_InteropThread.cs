@@ -41,7 +41,7 @@ namespace DorteRo.Threads
         }
 
         /// <summary>
-        /// Matches the config's table on as many records as the licence allows and times it.
+        /// Matches the config's table on as many records as the license allows and times it.
         /// </summary>
         public MatchRun Run(ClusterStrategy _strat)
         {
@@ -51,7 +51,7 @@ namespace DorteRo.Threads
             int _segments;
             DataTable _result = MatchInterop.InteropClusterTable(_records, _strat.Data, _strat.DedupeType, out _segments);
             _watch.Stop();
-            return new MatchRun(_strat, _result, _records.Rows.Count, _segments, _watch.Elapsed);
+            return new MatchRun(_result, _records.Rows.Count, _segments, _watch.Elapsed);
         }
     }
 }

@@ -42,19 +42,10 @@ namespace DorteRo.ResultReport.ClusterReport
             // grid and undoes the column settings below.
             IntPtr gridhandle = this.dgv_data.Handle;
             this.dgv_data.DataSource = _inputtable.DefaultView;
-            foreach (DataGridViewColumn c in dgv_data.Columns)
-            {
-                c.ReadOnly = true;
-                // Sorting is off so users cannot reorder rows and break the cluster grouping that
-                // the alternate shading relies on.
-                c.SortMode = DataGridViewColumnSortMode.NotSortable;
-            }
             this.dgv_data.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             if (_inputstrategy.DedupeType != global::match_interop.MatchInterop.DeduplicationType.NONE)
             {
                 SetDedupe();
-                this.dgv_data.Columns["Dedupe"].Visible = false;
-                this.dgv_data.Columns["Preserve record"].ReadOnly = false;
 
                 this._cbcellstyle = dgv_data.Columns["Preserve record"].DefaultCellStyle.Clone();
                 this._cbcellstyle.BackColor = Color.LightGray;
@@ -76,6 +67,27 @@ namespace DorteRo.ResultReport.ClusterReport
             }
 
             fillColSelection();
+            setColumns();
+        }
+
+        /// <summary>
+        /// Makes the column settings, again after each change of DataSource, which regenerates
+        /// the columns.
+        /// </summary>
+        private void setColumns()
+        {
+            foreach (DataGridViewColumn c in dgv_data.Columns)
+            {
+                c.ReadOnly = true;
+                // Sorting is off so users cannot reorder rows and break the cluster grouping that
+                // the alternate shading relies on.
+                c.SortMode = DataGridViewColumnSortMode.NotSortable;
+            }
+            if (executedStrategy.DedupeType != global::match_interop.MatchInterop.DeduplicationType.NONE)
+            {
+                this.dgv_data.Columns["Dedupe"].Visible = false;
+                this.dgv_data.Columns["Preserve record"].ReadOnly = false;
+            }
             // An index of -1 matches no item, so every column simply follows its checked state.
             showHideColumns(-1);
 
@@ -118,6 +130,7 @@ namespace DorteRo.ResultReport.ClusterReport
             {
                 this.dgv_data.DataSource = resultTable;
             }
+            setColumns();
         }
 
 

@@ -68,16 +68,10 @@ namespace DorteRo.Wizard.ImportTableWizard
         /// </summary>
         public static string FindProvider()
         {
-            try
+            using (Microsoft.Win32.RegistryKey _key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("Microsoft.ACE.OLEDB.12.0"))
             {
-                using (Microsoft.Win32.RegistryKey _key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("Microsoft.ACE.OLEDB.12.0"))
-                {
-                    if (_key != null)
-                        return "Microsoft.ACE.OLEDB.12.0";
-                }
-            }
-            catch (Exception)
-            {
+                if (_key != null)
+                    return "Microsoft.ACE.OLEDB.12.0";
             }
             return "Microsoft.Jet.OLEDB.4.0";
         }

@@ -10,14 +10,13 @@ namespace DorteRo.Application.Strategy_Classes.Cleaning
     public class CleanColDef : ICleanColDef
     {
         public string ColumnName { get; set; }
-        public string ColumnTypeName { get; set; }
         public ICleanColDef.CaseTransFormationType CaseTransform { get; set; }
         public ICleanColDef.CharacterCleaningType RemoveSpecialChars { get; set; }
 
+        /// <param name="_typename">The column's type name, as the wizard passes it; nothing reads it.</param>
         public CleanColDef(string _colname, string _typename)
         {
             ColumnName = _colname;
-            ColumnTypeName = _typename;
             CaseTransform = ICleanColDef.CaseTransFormationType.None;
             RemoveSpecialChars = ICleanColDef.CharacterCleaningType.None;
         }

@@ -5,7 +5,7 @@ namespace DorteRo.Base.ApplicationSplitView.RightPane
 {
     /// <summary>
     /// The editor of a linking config: the matching config editor on the LinkingStrategy. The
-    /// explorer opens it only while the licence allows linking.
+    /// explorer opens it only while the license allows linking.
     /// </summary>
     public class LinkingStrategyControl : ClusterStrategyControl.ClusterStrategyControl
     {

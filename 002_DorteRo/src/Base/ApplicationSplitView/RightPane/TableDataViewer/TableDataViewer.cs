@@ -9,7 +9,7 @@ using DorteRo.Threads;
 namespace DorteRo.Base.ApplicationSplitView.RightPane.TableDataViewer
 {
     /// <summary>
-    /// The records of a table, as many as the licence allows, with links that add a cleaning or
+    /// The records of a table, as many as the license allows, with links that add a cleaning or
     /// matching config to it.
     /// </summary>
     public class TableDataViewer : UserControl
