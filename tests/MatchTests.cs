@@ -186,11 +186,14 @@ namespace DorteRo.Tests
                 report.Show(form);
                 Ui.Pump();
                 string csv = Path.Combine(dir, "export.csv"), png = Path.Combine(dir, "chart.png");
-                // The Clean view and the way back keep the shown columns.
+                // The Clean view and the way back keep the shown columns and edit no hidden cell.
+                DataGridView grid = Ui.Find<DataGridView>(report, "dgv_data");
+                grid.Focus();
                 foreach (string view in new[] { "radioButtonRaw", "radioButtonClean", "radioButtonRaw" })
                 {
                     Ui.Find<RadioButton>(report, view).Checked = true;
                     Ui.Pump();
+                    Assert.False(grid.IsCurrentCellInEditMode);
                     report.Export(csv);
                     Assert.Equal(new[] { "name", "Ann Smith", "Bob Jones", "Cy Young" }, File.ReadAllLines(csv));
                 }

@@ -131,6 +131,9 @@ namespace DorteRo.ResultReport.ClusterReport
                 this.dgv_data.DataSource = resultTable;
             }
             setColumns();
+            // The new source starts editing its first cell (EditOnEnter), which is the hidden
+            // ClusterId; ending the edit also lets the shown columns fill the grid again.
+            this.dgv_data.EndEdit();
         }
 
 
