@@ -65,6 +65,9 @@ namespace DorteRo.Tests
             Assert.Single(city.Columns);
             Assert.Equal("city", city.Columns[0].ColumnName);
             Assert.Equal(new[] { "Oslo", "Lima", "Rome" }, new[] { (string)city.Rows[0][0], (string)city.Rows[1][0], (string)city.Rows[2][0] });
+
+            Ui.Csv(dir, "LIMITS.csv", "name;city", "Ann;Oslo");
+            Assert.Equal("Ann", fill("SELECT * FROM LIMITS.csv", connection()).Rows[0][0]);
         }
 
         [Fact]

@@ -58,7 +58,10 @@ namespace DorteRo.Tests
             chooseSource("Text file (CSV)");
             Ui.Find<CheckBox>(wizard, "firstLineHeaderCheckBox").Checked = false;
             Ui.Find<TextBox>(wizard, "seperatorTextBox").Text = ",";
-            Ui.Find<TextBox>(wizard, "csvFileNameTextBox").Text = Path.Combine(dir, "plain.txt");
+            TextBox file = Ui.Find<TextBox>(wizard, "csvFileNameTextBox");
+            file.Focus();
+            file.Text = Path.Combine(dir, "plain.txt");
+            Assert.True(file.Focused);
             Ui.Click(next);
             Ui.Click(next);
 

@@ -26,7 +26,7 @@ namespace DorteRo.Tests
         private TableConfig customers()
         {
             Ui.Csv(dir, "customers.csv", "name;city;phone",
-                "Ann Smith;Oslo;111", "Ann Smyth;Oslo;", "ann smith!;Oslo;", "Bob Jones;Lima;222", "Bob Jones;Rome;333", "Cy Young;Lima;");
+                "Ann Smyth;Oslo;", "Ann Smith;Oslo;111", "ann smith!;Oslo;", "Bob Jones;Lima;222", "Bob Jones;Rome;333", "Cy Young;Lima;");
             return addTable("customers", "customers.csv", 6);
         }
 
@@ -104,7 +104,7 @@ namespace DorteRo.Tests
             MatchSegmentColumnSelection segmentPage = Ui.Find<MatchSegmentColumnSelection>(editor);
 
             Assert.Equal(new[] { "name", "city", "phone" }, strat.Data.ColumnList.Select(c => c.ColumnName));
-            Assert.Equal("Ann Smith ; Ann Smyth ; ann smith! ; Bob Jones ; Bob Jones ; ", gridColumn(Ui.Get<DataGridView>(matchPage, "dgv_columns"), 2)[0]);
+            Assert.Equal("Ann Smyth ; Ann Smith ; ann smith! ; Bob Jones ; Bob Jones ; ", gridColumn(Ui.Get<DataGridView>(matchPage, "dgv_columns"), 2)[0]);
             Assert.False(run.Enabled);
             tick(matchPage, "name");
             Assert.True(run.Enabled);
@@ -150,7 +150,7 @@ namespace DorteRo.Tests
                 Ui.Pump();
                 ClusterReport_Statistics statistics = Ui.Find<ClusterReport_Statistics>(report);
                 Func<string, string> box = name => Ui.Get<TextBox>(statistics, name).Text;
-                Assert.Equal(new[] { "06", "3", "02", "04", "01" }, new[] { "recordsTextBox", "segmentsRecordsTextBox", "duplicatesFoundTextBox", "uniquerecsTbx", "clusterTbx" }.Select(box));
+                Assert.Equal(new[] { "6", "3", "2", "4", "1" }, new[] { "recordsTextBox", "segmentsRecordsTextBox", "duplicatesFoundTextBox", "uniquerecsTbx", "clusterTbx" }.Select(box));
                 Assert.Matches(@"^\d\d:\d\d:\d\d\.\d{3}$", box("matchDurationTextBox"));
                 Assert.Equal("Clean", box("cleaningStrategyNameTextBox"));
 
@@ -165,7 +165,9 @@ namespace DorteRo.Tests
                 Assert.True(clean.Enabled);
                 clean.Checked = true;
                 Ui.Pump();
-                Assert.Contains("ANN SMITH", gridColumn(grid, grid.Columns["name"].Index));
+                // Sorted as the raw view: the preserved record first in its cluster.
+                Assert.Equal(new[] { "1", "1", "1", "2", "3", "4" }, gridColumn(grid, 0));
+                Assert.Equal("ANN SMITH", gridColumn(grid, 1)[0]);
 
                 CheckedListBox columns = Ui.Find<CheckedListBox>(report, "clb_colselection");
                 Assert.Equal(new object[] { "Select all", "name", "city", "phone" }, columns.Items.Cast<object>());

@@ -66,7 +66,7 @@ namespace DorteRo.Tests
             {
                 Ui.Click(next);
             }
-            Assert.Equal("Matching report (Default) 01", report);
+            Assert.Equal("Matching report (Default) 1", report);
             TableConfig table = app.TableList.Single();
             Assert.Equal("customers.csv", table.TableName);
             Assert.Equal(MatchInterop.DeduplicationType.fuzzy, table.ClusterStratList.Single().DedupeType);

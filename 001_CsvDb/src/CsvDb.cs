@@ -342,7 +342,7 @@ namespace CsvDb {
 						rows.Add(i++);
 					}
 					dbquery.rows = rows.ToArray();
-				}
+				} else dbquery.allrows = true; // WHERE and LIMIT are not read, so all rows are taken.
 			}
 			return dbquery;
 		}

@@ -581,14 +581,14 @@ namespace DorteRo
         public void ImportNewTable()
         {
             // ShowDialog blocks until the wizard closes.
-            ImportTableWizardForm _table = new ImportTableWizardForm(this.CurrentApplicationFile, this, ImportTableWizardForm.WizardType.DataSource);
-            _table.ShowDialog(this);
+            using (ImportTableWizardForm _table = new ImportTableWizardForm(this.CurrentApplicationFile, this, ImportTableWizardForm.WizardType.DataSource))
+                _table.ShowDialog(this);
         }
 
         public void NewMatchWizard()
         {
-            ImportTableWizardForm _table = new ImportTableWizardForm(this.CurrentApplicationFile, this, ImportTableWizardForm.WizardType.Full);
-            _table.ShowDialog(this);
+            using (ImportTableWizardForm _table = new ImportTableWizardForm(this.CurrentApplicationFile, this, ImportTableWizardForm.WizardType.Full))
+                _table.ShowDialog(this);
         }
 
 
@@ -811,7 +811,7 @@ namespace DorteRo
                                 foreach (DmtTabPage _tabpage in this.RightPanelUserControl.tabControl1.TabPages)
                                 {
                                     if (_tabpage.ObjectParentTable == _selectedclst.Data.Table.TableName
-                                        && _tabpage.ObjectType == ProjectExplorer.PrefixClusterstrat
+                                        && _tabpage.ObjectType == ProjectExplorer.PrefixLinkstrat
                                         && _tabpage.ObjectName == _selectedclst.StratName)
                                     {
                                         _tabpage.ObjectName = e.Label;
@@ -854,6 +854,7 @@ namespace DorteRo
         public void RemoveTable()
         {
             TableConfig _tbconf = getSelectedTable();
+            if (_tbconf == null) return;
             DialogResult result = MessageBox.Show("Are you sure you want to remove the table \"" + _tbconf.TableName + "\"? This action will also remove all cleaning and matching configurations belonging to this table.", "CYRADOR Match", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == System.Windows.Forms.DialogResult.Yes)
             {

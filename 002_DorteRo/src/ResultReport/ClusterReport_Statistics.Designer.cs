@@ -300,12 +300,13 @@ namespace DorteRo.ResultReport
 
         public void savePieChart(String _filename)
         {
-            PieChart.GetImage().Save(_filename, System.Drawing.Imaging.ImageFormat.Png);
+            using (System.Drawing.Image _image = PieChart.GetImage())
+                _image.Save(_filename, System.Drawing.Imaging.ImageFormat.Png);
         }
 
         private void fillTextBoxes(ClusterStrategy _input)
         {
-            recordsTextBox.Text = String.Format("{0:0,0}", Convert.ToInt32(rowCount));
+            recordsTextBox.Text = String.Format("{0:#,0}", Convert.ToInt32(rowCount));
             clusterStrategyNameTextBox.Text = clusterStrategy.StratName;
             if(clusterStrategy.Data.CleaningStrat != null)
             {
@@ -317,10 +318,10 @@ namespace DorteRo.ResultReport
             }
             clusterTableTextBox.Text = currentTable.TableName;
             segmentsRecordsTextBox.Text = Convert.ToString(segmentAmount);
-            duplicatesFoundTextBox.Text = String.Format("{0:0,0}", duplicateRows);
+            duplicatesFoundTextBox.Text = String.Format("{0:#,0}", duplicateRows);
             matchDurationTextBox.Text = clusterDuration;
-            clusterTbx.Text = string.Format("{0:0,0}", clusters);
-            uniquerecsTbx.Text = string.Format("{0:0,0}", rowCount-duplicateRows);
+            clusterTbx.Text = string.Format("{0:#,0}", clusters);
+            uniquerecsTbx.Text = string.Format("{0:#,0}", rowCount-duplicateRows);
             
         }
 
@@ -344,8 +345,8 @@ namespace DorteRo.ResultReport
             myPane.Legend.FontSpec.Family = "Microsoft Sans Serif";
             myPane.Legend.IsHStack = true;
 
-            ZedGraph.PieItem segment1 = myPane.AddPieSlice((rowCount - duplicateRows), System.Drawing.Color.LightBlue, System.Drawing.Color.White, 10.0f, 0.0, "Unique records: " + String.Format("{0:0.00}", (((rowCount-duplicateRows) * 100.0) / rowCount)) + "%");
-            ZedGraph.PieItem segment2 = myPane.AddPieSlice(duplicateRows, System.Drawing.Color.Salmon, System.Drawing.Color.White, 10.0f, 0.0, "Possible duplicate records: " + String.Format("{0:0.00}", (((duplicateRows * 100.0)) / rowCount)) + "%");
+            ZedGraph.PieItem segment1 = myPane.AddPieSlice((rowCount - duplicateRows), System.Drawing.Color.LightBlue, System.Drawing.Color.White, 10.0f, 0.0, "Unique records: " + String.Format("{0:0.00}", (((rowCount-duplicateRows) * 100.0) / Math.Max(rowCount, 1))) + "%");
+            ZedGraph.PieItem segment2 = myPane.AddPieSlice(duplicateRows, System.Drawing.Color.Salmon, System.Drawing.Color.White, 10.0f, 0.0, "Possible duplicate records: " + String.Format("{0:0.00}", (((duplicateRows * 100.0)) / Math.Max(rowCount, 1))) + "%");
 
             segment1.LabelType = ZedGraph.PieLabelType.None;
             segment2.LabelType = ZedGraph.PieLabelType.None;

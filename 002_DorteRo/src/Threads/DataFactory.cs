@@ -95,7 +95,7 @@ namespace DorteRo.Threads
                     if (!firstlineisheader)
                         HDR = "NO";
                     // HDR is written upper-case here but mixed-case for text files.
-                    connectionString = "Provider=" + provider + ";Data Source=\"" + datasource + "\\\";Extended Properties=\"" + exprops + ";HDR=" + HDR + "\";";
+                    connectionString = "Provider=" + provider + ";Data Source=\"" + datasource + "\";Extended Properties=\"" + exprops + ";HDR=" + HDR + "\";";
                     break;
                 default:
                     break;

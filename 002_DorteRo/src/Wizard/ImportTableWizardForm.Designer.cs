@@ -219,9 +219,11 @@ namespace DorteRo.Wizard
                     projectExplorer.RefreshTreeView();
                     projectExplorer.OpenClusterWindow(_newtable.TableName, "Default");
                 }
-                DeploymentForm df = new DeploymentForm(_strat);
-                Hide();
-                df.ShowDialog(this);
+                using (DeploymentForm df = new DeploymentForm(_strat))
+                {
+                    Hide();
+                    df.ShowDialog(this);
+                }
                 Close();
                 return;
             }
@@ -247,10 +249,14 @@ namespace DorteRo.Wizard
                 currentConnection.OledbType,
                 handler.GetRowCount()
             );
-            c.Connection.Open();
-            UInt32 rowcount = Convert.ToUInt32(c.ExecuteScalar());
-            c.Connection.Close();
-            return rowcount;
+            using (c)
+            using (c.Connection)
+            {
+                c.Connection.Open();
+                UInt32 rowcount = Convert.ToUInt32(c.ExecuteScalar());
+                c.Connection.Close();
+                return rowcount;
+            }
         }
 
         private void toggleButtons()

@@ -62,6 +62,7 @@ namespace DorteRo.ResultReport.ClusterReport
             if (_inputstrategy.Data.CleaningStrat != null)
             {
                 this.cleanTable = match_interop.MatchInterop.InteropCleanTable(this.resultTable, _inputstrategy.Data.CleaningStrat.ColumnList);
+                this.cleanTable.DefaultView.Sort = _inputtable.DefaultView.Sort;
                 radioButtonClean.Enabled = true;
                 radioButtonRaw.Enabled = true;
             }

@@ -16,7 +16,7 @@ namespace DorteRo.Wizard.ImportTableWizard
             InitializeComponent();
             nextButton = _nextbutton;
             currentConnection = _currentconnection;
-            Oledbtype = DatabaseType.MSSQL;
+            Oledbtype = DatabaseType.ACCESS;
         }        
 
         /// <summary>

@@ -29,7 +29,6 @@ namespace DorteRo.Wizard.ImportTableWizard
                     seperatorTextBox.Text, enclosureTextBox.Text);
                 currentConnection.Tablename = Path.GetFileName(csvFileNameTextBox.Text);
                 nextButton.Enabled = true;
-                nextButton.Focus();
             }
             else
             {
@@ -43,6 +42,8 @@ namespace DorteRo.Wizard.ImportTableWizard
             if (fd_csvselect.ShowDialog() != DialogResult.Cancel)
             {
                 csvFileNameTextBox.Text = fd_csvselect.FileName;
+                // Moves focus to Next so Enter advances once a file is picked.
+                nextButton.Focus();
             }
         }
 

@@ -25,7 +25,7 @@ namespace DorteRo.Wizard.ImportTableWizard
             InitializeComponent();
             nextButton = _nextbutton;
             currentConnection = _currentconnection;
-            Oledbtype = DatabaseType.MSSQL;
+            Oledbtype = DatabaseType.EXCEL;
         }        
 
         private void textBoxValuesChanged(object sender, EventArgs e)

@@ -187,19 +187,22 @@ namespace DorteRo.Wizard.ImportTableWizard
                 // each row.
                 string selectString = "SELECT name FROM dbo.sysobjects WHERE xtype = 'U'";
 
-                OleDbConnection oConn = new OleDbConnection();
-                oConn.ConnectionString = this.currentConnection.ConnectionString;
-                OleDbCommand oCmd = new OleDbCommand(selectString, oConn);
-                OleDbDataAdapter odAdapter = new OleDbDataAdapter(oCmd);
-                oConn.Open();
-                odAdapter.Fill(dt);
-                odAdapter.Dispose();
-                oConn.Close();
-                oConn.Dispose();
+                using (OleDbConnection oConn = new OleDbConnection())
+                {
+                    oConn.ConnectionString = this.currentConnection.ConnectionString;
+                    OleDbCommand oCmd = new OleDbCommand(selectString, oConn);
+                    OleDbDataAdapter odAdapter = new OleDbDataAdapter(oCmd);
+                    oConn.Open();
+                    odAdapter.Fill(dt);
+                    odAdapter.Dispose();
+                    oConn.Close();
+                    oConn.Dispose();
+                }
             }
             catch (Exception e)
             {                
                 Invoke(new GuiDelegate(this.showTable), new object[] { null, e });
+                return;
             }
             Invoke(new GuiDelegate(this.showTable), new object[] { dt, null });
         }
