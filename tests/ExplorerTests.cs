@@ -53,7 +53,7 @@ namespace DorteRo.Tests
 
             select(node("people", "Matching", "Click here to match your data."));
             select(node("people", "Matching"));
-            Ui.Get<ToolStripMenuItem>(explorer, "addClusterStratToolStripMenuItem1").PerformClick();
+            Ui.Get<ToolStripMenuItem>(explorer, "addClusterStratToolStripMenuItem").PerformClick();
             select(node("people"));
             menu("addMatchingConfigToolStripMenuItem").PerformClick();
             Ui.Pump();

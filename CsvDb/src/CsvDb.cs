@@ -75,7 +75,7 @@ namespace CsvDb {
 		
 		public void Execute(string text, out CsvDbResultSet resultSet) {
 			int realrow = 0, row = 0;
-			bool failure = false;
+			bool skiprow = false;
 			
 			// The count path reads the whole file itself and never calls SetQuery, so _query stays
 			// unset.
@@ -94,14 +94,14 @@ namespace CsvDb {
 			
 			results.data = new object[_totalrows,_columns];
 			
-			failure = (!_query.allrows) && !_query.rows.Contains(realrow);
+			skiprow = (!_query.allrows) && !_query.rows.Contains(realrow);
 			bool parseerror = false;
 			
 			new Thread(this.ReadRows).Start();
 			while(this.GetNextRow(out var curRow)) {
 				// Row 0 is the header line when the first line is a header, so it is kept even if
 				// not selected.
-				if (failure == false || (_firstlineisheader && realrow == 0)) {
+				if (skiprow == false || (_firstlineisheader && realrow == 0)) {
 					parseRow(curRow, row, results);
 					row++;
 					if (!_query.allrows) {
@@ -109,7 +109,7 @@ namespace CsvDb {
 					}
 				}
 				realrow++;
-				failure = (!_query.allrows) && !_query.rows.Contains(realrow);
+				skiprow = (!_query.allrows) && !_query.rows.Contains(realrow);
 			}
 			
 			if (parseerror) {
@@ -381,50 +381,50 @@ namespace CsvDb {
 				metadata[i].maxSize = 1024;
 			}
 			
-			bool tmpChk = false, tmpChk2 = false;
+			bool enclosedfield = false, escapeenclose = false;
 			if (_firstlineisheader) {
-				string tmpStr = "";
+				string name = "";
 				count = 0;
 				// Header names are taken from the first 1024 bytes only.
 				for (int x = 0; x < buf.Length; x++) {
 					if (_isenclosed && buf[x] == _enclose) {
-						tmpChk2 = (tmpChk2) ? false : tmpChk;
-						tmpChk = !tmpChk;
-					} else if (buf[x] == _seperator && tmpChk == false) {
-						if (tmpChk2) {
-							tmpStr = tmpStr.Substring(0, tmpStr.Length);
-							tmpChk2 = false;
+						escapeenclose = (escapeenclose) ? false : enclosedfield;
+						enclosedfield = !enclosedfield;
+					} else if (buf[x] == _seperator && enclosedfield == false) {
+						if (escapeenclose) {
+							name = name.Substring(0, name.Length);
+							escapeenclose = false;
 						}
-						if (tmpStr.Equals("")) metadata[count].name = "Column"+count;
+						if (name.Equals("")) metadata[count].name = "Column"+count;
 						else {
-							metadata[count].name = tmpStr;
+							metadata[count].name = name;
 							// A repeated header name gets "1" appended once for each earlier equal
 							// name.
 							for (i=0;i<count;i++) {
-								if (tmpStr.Equals(metadata[i].name))
+								if (name.Equals(metadata[i].name))
 									metadata[count].name += "1";
 							}
 						}
-						tmpStr = "";
+						name = "";
 						count++;
 						if (count == _totalcolumns) break;
 					} else if (isLineBreaker(buf[x])) {
 						if (_escapeenclose == true) {
-							tmpStr =  tmpStr.Substring(0, tmpStr.Length);
+							name =  name.Substring(0, name.Length);
 							_escapeenclose = _enclosedfield = false;
 						}
-						if (tmpStr.Equals("")) {
+						if (name.Equals("")) {
 							metadata[count].name = "Column"+count;
 							break;
 						} else {
-						metadata[count].name = tmpStr;
+						metadata[count].name = name;
 						for (i=0;i<count;i++) {
-							if (tmpStr.Equals(metadata[i].name))
+							if (name.Equals(metadata[i].name))
 								metadata[count].name += "1";
 						}
 						}break;
 					} else
-						tmpStr += (char) buf[x];
+						name += (char) buf[x];
 				}
 			}
 			

@@ -41,30 +41,30 @@ namespace DorteRo
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TreeView tv_project;
         private System.Windows.Forms.ContextMenuStrip tableContextMenuStrip;
-        private System.Windows.Forms.ToolStripMenuItem tablePropertiesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem renameTableToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem removeTableToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dataViewerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip cleanStratContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem addCleanStratToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip clusterStratContextMenuStrip;
-        private System.Windows.Forms.ToolStripMenuItem addClusterStratToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem addClusterStratToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip applicationContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem importTableToolStripMenuItem;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ContextMenuStrip linkStratContextMenuStrip;
-        private System.Windows.Forms.ToolStripMenuItem addStrategyToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem addLinkStratToolStripMenuItem;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.ContextMenuStrip cleaningStrategyContextStrip;
-        private System.Windows.Forms.ToolStripMenuItem renameToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem renameCleanStratToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip clusterStrategyContextStrip;
-        private System.Windows.Forms.ToolStripMenuItem renameToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem renameClusterStratToolStripMenuItem;
         private System.Windows.Forms.ContextMenuStrip linkStrategyContextMenuStrip;
-        private System.Windows.Forms.ToolStripMenuItem renameToolStripMenuItem2;
-        private System.Windows.Forms.ToolStripMenuItem removeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem removeToolStripMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem removeToolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem renameLinkStratToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem removeCleanStratToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem removeClusterStratToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem removeLinkStratToolStripMenuItem;
 
         public ProjectExplorer(DorteRo.Application.ApplicationFile _curfile, Panel _getpanel,
             SplitContainer _splitcontainer, MainForm _mainform)
@@ -386,7 +386,7 @@ namespace DorteRo
         /// Context menus are only shown while no label edit is in progress. AfterLabelEdit turns
         /// LabelEdit off again.
         /// </summary>
-        private void treeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        private void tv_project_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             if (this.tv_project.LabelEdit == false)
             {
@@ -492,8 +492,8 @@ namespace DorteRo
 
             for (int i = 0; i < _curconfig.ClusterStratList.Count; i++)
             {
-                ClusterStrategy _CLITEM = _curconfig.ClusterStratList[i];
-                if (_stratname.Equals(_CLITEM.StratName))
+                ClusterStrategy _clusterstrat = _curconfig.ClusterStratList[i];
+                if (_stratname.Equals(_clusterstrat.StratName))
                 {
                     _iIndex++;
                     _stratname = "Matching config " + _iIndex.ToString();
@@ -530,8 +530,8 @@ namespace DorteRo
 
             for (int i = 0; i < config.CleanStratList.Count; i++)
             {
-                CleaningStrategy _CLITEM = config.CleanStratList[i];
-                if (_stratname.Equals(_CLITEM.CleanStratName))
+                CleaningStrategy _cleanstrat = config.CleanStratList[i];
+                if (_stratname.Equals(_cleanstrat.CleanStratName))
                 {
                     _iIndex++;
                     _stratname = "Cleaning config " + _iIndex.ToString();
@@ -653,7 +653,7 @@ namespace DorteRo
             }
         }
 
-        private void tablePropertiesToolStripMenuItem_Click(object sender, EventArgs e)
+        private void renameTableToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RenameNode();
         }
@@ -663,7 +663,7 @@ namespace DorteRo
         /// the edit was left unchanged, and an empty one is refused. CancelEdit keeps the old text
         /// in the tree, and Retry reopens the editor.
         /// </summary>
-        private void treeView1_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+        private void tv_project_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             TableConfig _curtable, _tconfg;
             tv_project.LabelEdit = false;
@@ -767,10 +767,10 @@ namespace DorteRo
                         TableConfig _tableconfig = this.CurrentApplicationFile.TableList.Find(table => table.TableName == tv_project.SelectedNode.Parent.Parent.Text);
                         if (_tableconfig != null)
                         {
-                            ClusterStrategy _CLST = _tableconfig.ClusterStratList.Find(_newclusterstrat => _newclusterstrat.StratName == e.Label);
+                            ClusterStrategy _clst = _tableconfig.ClusterStratList.Find(_newclusterstrat => _newclusterstrat.StratName == e.Label);
                             ClusterStrategy _selectedclst = _tableconfig.ClusterStratList.Find(_clusterstrat => _clusterstrat.StratName == tv_project.SelectedNode.Text);
 
-                            if (_CLST == null)
+                            if (_clst == null)
                             {
                                 //rename Cluster strat tab
                                 foreach (DmtTabPage _tabpage in this.RightPanelUserControl.tabControl1.TabPages)
@@ -803,10 +803,10 @@ namespace DorteRo
                         TableConfig _tableconfig = this.CurrentApplicationFile.TableList.Find(table => table.TableName == tv_project.SelectedNode.Parent.Parent.Text);
                         if (_tableconfig != null)
                         {
-                            LinkingStrategy _CLST = _tableconfig.LinkStratList.Find(_newlinkstrat => _newlinkstrat.StratName == e.Label);
+                            LinkingStrategy _clst = _tableconfig.LinkStratList.Find(_newlinkstrat => _newlinkstrat.StratName == e.Label);
                             LinkingStrategy _selectedclst = _tableconfig.LinkStratList.Find(_linkingstrat => _linkingstrat.StratName == tv_project.SelectedNode.Text);
 
-                            if (_CLST == null)
+                            if (_clst == null)
                             {
                                 foreach (DmtTabPage _tabpage in this.RightPanelUserControl.tabControl1.TabPages)
                                 {
@@ -971,12 +971,12 @@ namespace DorteRo
             this.AlterViewPanelTabControl(tv_project.SelectedNode.Name, tv_project.SelectedNode.Text, tv_project.SelectedNode.Text);
         }
 
-        private void renameToolStripMenuItem_Click(object sender, EventArgs e)
+        private void renameCleanStratToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RenameNode();
         }
 
-        private void renameToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void renameClusterStratToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RenameNode();
         }
@@ -1006,7 +1006,7 @@ namespace DorteRo
         /// <summary>
         /// Expanding a node that shows the folder image switches it to the closed-folder image.
         /// </summary>
-        private void treeView1_BeforeExpand(object sender, TreeViewCancelEventArgs e)
+        private void tv_project_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             if (e.Node.ImageIndex == 2)
             {
@@ -1014,17 +1014,17 @@ namespace DorteRo
             }
         }
 
-        private void renameToolStripMenuItem2_Click(object sender, EventArgs e)
+        private void renameLinkStratToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RenameNode();
         }
 
-        private void removeToolStripMenuItem_Click(object sender, EventArgs e)
+        private void removeCleanStratToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RemoveCleaningStrat();
         }
 
-        private void removeToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void removeClusterStratToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RemoveClusterStrat();
         }
@@ -1057,7 +1057,7 @@ namespace DorteRo
             instance.AddCleaningStrategy(config,strat);
         }
 
-        private void addStrategyToolStripMenuItem_Click(object sender, EventArgs e)
+        private void addLinkStratToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.AddLinkingStrategy();
         }
@@ -1076,30 +1076,30 @@ namespace DorteRo
             this.components = new System.ComponentModel.Container();
             this.tv_project = new System.Windows.Forms.TreeView();
             this.tableContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.tablePropertiesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.renameTableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeTableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dataViewerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cleanStratContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.addCleanStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.clusterStratContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.addClusterStratToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.addClusterStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.applicationContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.importTableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
             this.linkStratContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.addStrategyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addLinkStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.cleaningStrategyContextStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.renameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.removeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.renameCleanStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.removeCleanStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.clusterStrategyContextStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.renameToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.removeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.renameClusterStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.removeClusterStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.linkStrategyContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.renameToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.removeToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.renameLinkStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.removeLinkStratToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tableContextMenuStrip.SuspendLayout();
             this.cleanStratContextMenuStrip.SuspendLayout();
             this.clusterStratContextMenuStrip.SuspendLayout();
@@ -1119,17 +1119,17 @@ namespace DorteRo
             this.tv_project.Name = "tv_project";
             this.tv_project.Size = new System.Drawing.Size(323, 434);
             this.tv_project.TabIndex = 0;
-            this.tv_project.AfterLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.treeView1_AfterLabelEdit);
-            this.tv_project.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.treeView1_BeforeExpand);
+            this.tv_project.AfterLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.tv_project_AfterLabelEdit);
+            this.tv_project.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.tv_project_BeforeExpand);
             this.tv_project.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tv_project_AfterSelect);
-            this.tv_project.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeView1_NodeMouseClick);
+            this.tv_project.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.tv_project_NodeMouseClick);
             // 
             // tableContextMenuStrip
             // 
             this.tableContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.dataViewerToolStripMenuItem,
                 this.editToolStripMenuItem,
-                this.tablePropertiesToolStripMenuItem,
+                this.renameTableToolStripMenuItem,
                 this.removeTableToolStripMenuItem});
             this.tableContextMenuStrip.Name = "contextMenuStrip1";
             this.tableContextMenuStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
@@ -1149,12 +1149,12 @@ namespace DorteRo
             this.editToolStripMenuItem.Text = "Edit data source";
             this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
-            // tablePropertiesToolStripMenuItem
+            // renameTableToolStripMenuItem
             // 
-            this.tablePropertiesToolStripMenuItem.Name = "tablePropertiesToolStripMenuItem";
-            this.tablePropertiesToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
-            this.tablePropertiesToolStripMenuItem.Text = "Rename";
-            this.tablePropertiesToolStripMenuItem.Click += new System.EventHandler(this.tablePropertiesToolStripMenuItem_Click);
+            this.renameTableToolStripMenuItem.Name = "renameTableToolStripMenuItem";
+            this.renameTableToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.renameTableToolStripMenuItem.Text = "Rename";
+            this.renameTableToolStripMenuItem.Click += new System.EventHandler(this.renameTableToolStripMenuItem_Click);
             // 
             // removeTableToolStripMenuItem
             // 
@@ -1181,17 +1181,17 @@ namespace DorteRo
             // clusterStratContextMenuStrip
             // 
             this.clusterStratContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.addClusterStratToolStripMenuItem1});
+                this.addClusterStratToolStripMenuItem});
             this.clusterStratContextMenuStrip.Name = "clusterStratContextMenuStrip";
             this.clusterStratContextMenuStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             this.clusterStratContextMenuStrip.Size = new System.Drawing.Size(137, 26);
             // 
-            // addClusterStratToolStripMenuItem1
+            // addClusterStratToolStripMenuItem
             // 
-            this.addClusterStratToolStripMenuItem1.Name = "addClusterStratToolStripMenuItem1";
-            this.addClusterStratToolStripMenuItem1.Size = new System.Drawing.Size(136, 22);
-            this.addClusterStratToolStripMenuItem1.Text = "Add config";
-            this.addClusterStratToolStripMenuItem1.Click += new System.EventHandler(this.addClusterStrategy);
+            this.addClusterStratToolStripMenuItem.Name = "addClusterStratToolStripMenuItem";
+            this.addClusterStratToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.addClusterStratToolStripMenuItem.Text = "Add config";
+            this.addClusterStratToolStripMenuItem.Click += new System.EventHandler(this.addClusterStrategy);
             // 
             // applicationContextMenuStrip
             // 
@@ -1237,85 +1237,85 @@ namespace DorteRo
             // linkStratContextMenuStrip
             // 
             this.linkStratContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.addStrategyToolStripMenuItem});
+                this.addLinkStratToolStripMenuItem});
             this.linkStratContextMenuStrip.Name = "linkStratContextMenuStrip";
             this.linkStratContextMenuStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             this.linkStratContextMenuStrip.Size = new System.Drawing.Size(153, 48);
             // 
-            // addStrategyToolStripMenuItem
+            // addLinkStratToolStripMenuItem
             // 
-            this.addStrategyToolStripMenuItem.Name = "addStrategyToolStripMenuItem";
-            this.addStrategyToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.addStrategyToolStripMenuItem.Text = "Add config";
-            this.addStrategyToolStripMenuItem.Click += new System.EventHandler(this.addStrategyToolStripMenuItem_Click);
+            this.addLinkStratToolStripMenuItem.Name = "addLinkStratToolStripMenuItem";
+            this.addLinkStratToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.addLinkStratToolStripMenuItem.Text = "Add config";
+            this.addLinkStratToolStripMenuItem.Click += new System.EventHandler(this.addLinkStratToolStripMenuItem_Click);
             // 
             // cleaningStrategyContextStrip
             // 
             this.cleaningStrategyContextStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.renameToolStripMenuItem,
-                this.removeToolStripMenuItem});
+                this.renameCleanStratToolStripMenuItem,
+                this.removeCleanStratToolStripMenuItem});
             this.cleaningStrategyContextStrip.Name = "cleaningStrategyContextStrip";
             this.cleaningStrategyContextStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             this.cleaningStrategyContextStrip.Size = new System.Drawing.Size(125, 48);
             // 
-            // renameToolStripMenuItem
+            // renameCleanStratToolStripMenuItem
             // 
-            this.renameToolStripMenuItem.Name = "renameToolStripMenuItem";
-            this.renameToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
-            this.renameToolStripMenuItem.Text = "Rename";
-            this.renameToolStripMenuItem.Click += new System.EventHandler(this.renameToolStripMenuItem_Click);
+            this.renameCleanStratToolStripMenuItem.Name = "renameCleanStratToolStripMenuItem";
+            this.renameCleanStratToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.renameCleanStratToolStripMenuItem.Text = "Rename";
+            this.renameCleanStratToolStripMenuItem.Click += new System.EventHandler(this.renameCleanStratToolStripMenuItem_Click);
             // 
-            // removeToolStripMenuItem
+            // removeCleanStratToolStripMenuItem
             // 
-            this.removeToolStripMenuItem.Name = "removeToolStripMenuItem";
-            this.removeToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
-            this.removeToolStripMenuItem.Text = "Remove";
-            this.removeToolStripMenuItem.Click += new System.EventHandler(this.removeToolStripMenuItem_Click);
+            this.removeCleanStratToolStripMenuItem.Name = "removeCleanStratToolStripMenuItem";
+            this.removeCleanStratToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.removeCleanStratToolStripMenuItem.Text = "Remove";
+            this.removeCleanStratToolStripMenuItem.Click += new System.EventHandler(this.removeCleanStratToolStripMenuItem_Click);
             // 
             // clusterStrategyContextStrip
             // 
             this.clusterStrategyContextStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.renameToolStripMenuItem1,
-                this.removeToolStripMenuItem1});
+                this.renameClusterStratToolStripMenuItem,
+                this.removeClusterStratToolStripMenuItem});
             this.clusterStrategyContextStrip.Name = "clusterStrategyContextStrip";
             this.clusterStrategyContextStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             this.clusterStrategyContextStrip.Size = new System.Drawing.Size(125, 48);
             // 
-            // renameToolStripMenuItem1
+            // renameClusterStratToolStripMenuItem
             // 
-            this.renameToolStripMenuItem1.Name = "renameToolStripMenuItem1";
-            this.renameToolStripMenuItem1.Size = new System.Drawing.Size(124, 22);
-            this.renameToolStripMenuItem1.Text = "Rename";
-            this.renameToolStripMenuItem1.Click += new System.EventHandler(this.renameToolStripMenuItem1_Click);
+            this.renameClusterStratToolStripMenuItem.Name = "renameClusterStratToolStripMenuItem";
+            this.renameClusterStratToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.renameClusterStratToolStripMenuItem.Text = "Rename";
+            this.renameClusterStratToolStripMenuItem.Click += new System.EventHandler(this.renameClusterStratToolStripMenuItem_Click);
             // 
-            // removeToolStripMenuItem1
+            // removeClusterStratToolStripMenuItem
             // 
-            this.removeToolStripMenuItem1.Name = "removeToolStripMenuItem1";
-            this.removeToolStripMenuItem1.Size = new System.Drawing.Size(124, 22);
-            this.removeToolStripMenuItem1.Text = "Remove";
-            this.removeToolStripMenuItem1.Click += new System.EventHandler(this.removeToolStripMenuItem1_Click);
+            this.removeClusterStratToolStripMenuItem.Name = "removeClusterStratToolStripMenuItem";
+            this.removeClusterStratToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.removeClusterStratToolStripMenuItem.Text = "Remove";
+            this.removeClusterStratToolStripMenuItem.Click += new System.EventHandler(this.removeClusterStratToolStripMenuItem_Click);
             // 
             // linkStrategyContextMenuStrip
             // 
             this.linkStrategyContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.renameToolStripMenuItem2,
-                this.removeToolStripMenuItem2});
+                this.renameLinkStratToolStripMenuItem,
+                this.removeLinkStratToolStripMenuItem});
             this.linkStrategyContextMenuStrip.Name = "linkStrategyContextMenuStrip";
             this.linkStrategyContextMenuStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             this.linkStrategyContextMenuStrip.Size = new System.Drawing.Size(125, 48);
             // 
-            // renameToolStripMenuItem2
+            // renameLinkStratToolStripMenuItem
             // 
-            this.renameToolStripMenuItem2.Name = "renameToolStripMenuItem2";
-            this.renameToolStripMenuItem2.Size = new System.Drawing.Size(124, 22);
-            this.renameToolStripMenuItem2.Text = "Rename";
-            this.renameToolStripMenuItem2.Click += new System.EventHandler(this.renameToolStripMenuItem2_Click);
+            this.renameLinkStratToolStripMenuItem.Name = "renameLinkStratToolStripMenuItem";
+            this.renameLinkStratToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.renameLinkStratToolStripMenuItem.Text = "Rename";
+            this.renameLinkStratToolStripMenuItem.Click += new System.EventHandler(this.renameLinkStratToolStripMenuItem_Click);
             // 
-            // removeToolStripMenuItem2
+            // removeLinkStratToolStripMenuItem
             // 
-            this.removeToolStripMenuItem2.Name = "removeToolStripMenuItem2";
-            this.removeToolStripMenuItem2.Size = new System.Drawing.Size(124, 22);
-            this.removeToolStripMenuItem2.Text = "Remove";
+            this.removeLinkStratToolStripMenuItem.Name = "removeLinkStratToolStripMenuItem";
+            this.removeLinkStratToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.removeLinkStratToolStripMenuItem.Text = "Remove";
             // 
             // ProjectExplorer
             // 

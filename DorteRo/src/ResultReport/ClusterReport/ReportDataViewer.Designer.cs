@@ -132,7 +132,7 @@ namespace DorteRo.ResultReport.ClusterReport
             this.dgv_data.Name = "dgv_data";
             this.dgv_data.Size = new System.Drawing.Size(399, 241);
             this.dgv_data.TabIndex = 5;
-            this.dgv_data.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridView1_CellFormatting);
+            this.dgv_data.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgv_data_CellFormatting);
             // 
             // ReportDataViewer
             // 

@@ -269,7 +269,7 @@ namespace DorteRo.ResultReport.ClusterReport
             return tmp;
         }
 
-        private void dataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        private void dgv_data_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             // Even cluster ids are shaded and odd ones keep the default. Since rows are sorted by
             // ClusterId, clusters 4, 5 and 6 show grey, white and grey.

@@ -77,7 +77,7 @@ namespace DorteRo.Wizard.ImportTableWizard
             this.Controls.Add(this.label2);
             this.Name = "ConnParam_access";
             this.Size = new System.Drawing.Size(486, 241);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(ConnParam_excel_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(ConnParam_access_Paint);
             this.ResumeLayout(false);
             this.PerformLayout();
 

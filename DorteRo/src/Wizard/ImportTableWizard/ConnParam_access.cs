@@ -64,7 +64,7 @@ namespace DorteRo.Wizard.ImportTableWizard
         /// Every repaint re-runs the check, so the Next button matches the page when it is shown.
         /// It also rewrites ConnectionString on each repaint.
         /// </summary>
-        private void ConnParam_excel_Paint(object sender, PaintEventArgs e)
+        private void ConnParam_access_Paint(object sender, PaintEventArgs e)
         {
             textBoxValuesChanged(this, null);
         }

@@ -70,7 +70,7 @@ namespace DorteRo.Wizard.ImportTableWizard
             this.tableAliasTextBox.Name = "tableAliasTextBox";
             this.tableAliasTextBox.Size = new System.Drawing.Size(281, 20);
             this.tableAliasTextBox.TabIndex = 3;
-            this.tableAliasTextBox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.tableAliasTextBox.TextChanged += new System.EventHandler(this.tableAliasTextBox_TextChanged);
             // 
             // TableSelect_mssql
             // 
@@ -223,7 +223,7 @@ namespace DorteRo.Wizard.ImportTableWizard
         }
 
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void tableAliasTextBox_TextChanged(object sender, EventArgs e)
         {
             this.currentConnection.TableAlias = tableAliasTextBox.Text;
         }
