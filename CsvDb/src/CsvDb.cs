@@ -392,7 +392,6 @@ namespace CsvDb {
 						enclosedfield = !enclosedfield;
 					} else if (buf[x] == _seperator && enclosedfield == false) {
 						if (escapeenclose) {
-							name = name.Substring(0, name.Length);
 							escapeenclose = false;
 						}
 						if (name.Equals("")) metadata[count].name = "Column"+count;
@@ -410,7 +409,6 @@ namespace CsvDb {
 						if (count == _totalcolumns) break;
 					} else if (isLineBreaker(buf[x])) {
 						if (_escapeenclose == true) {
-							name =  name.Substring(0, name.Length);
 							_escapeenclose = _enclosedfield = false;
 						}
 						if (name.Equals("")) {
@@ -444,7 +442,6 @@ namespace CsvDb {
 			byte[] buf;
 			bool isenclosed = false;
 			int totalrows = 0;
-			int currowcount = 0;
 			int maxcolumns = 0;
 			int currentcolumn = 0;
 			int x;
@@ -571,8 +568,8 @@ namespace CsvDb {
 		public object this[string index] {
 			// since index is now the name of the parameter, we 
 			// need to get the ordinal value associated with it.
-			get { return this[IndexOf((string)index)]; }
-			set { this[IndexOf((string)index)] = value; }
+			get { return this[IndexOf(index)]; }
+			set { this[IndexOf(index)] = value; }
 		}
 	
 		public bool Contains(string parameterName) {

@@ -188,7 +188,6 @@ namespace DorteRo
         /// </summary>
         private void tv_project_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            TreeView _curtv = (TreeView)sender;
             if (e.Node.Level == 0)
             {
                 this.mainForm.refreshStrategyContextMenu(MainForm.NodeType.Root);
@@ -390,7 +389,6 @@ namespace DorteRo
         {
             if (this.tv_project.LabelEdit == false)
             {
-                string _whattype = e.Node.Name;
                 if (this.tv_project.SelectedNode != null)
                 {
                     if (e.Button == MouseButtons.Right)
@@ -501,7 +499,6 @@ namespace DorteRo
                 }
             }
             _curconfig.ClusterStratList.Add(new ClusterStrategy(_stratname, _curconfig));            
-            _iIndex++;
             // The tree must be rebuilt before goToGivenNode, because the new node only exists
             // afterwards. Selecting it opens the new config's tab.
             this.RefreshTreeView();
@@ -613,10 +610,7 @@ namespace DorteRo
             {
                 node = node.Parent;
             }
-            TableConfig _tableconfig;
-            _tableconfig = this.CurrentApplicationFile.TableList.Find(table => table.TableName == node.Text);
-
-            return _tableconfig;
+            return this.CurrentApplicationFile.TableList.Find(table => table.TableName == node.Text);
         }
 
         /// <summary>
@@ -864,7 +858,7 @@ namespace DorteRo
                     // A copy of the pages, since removing a page from the live collection skips the next one.
                     foreach (DmtTabPage _tabpage in new System.Collections.ArrayList(this.RightPanelUserControl.tabControl1.TabPages))
                     {
-                        if (_tabpage.ObjectParentTable == _tbconf.TableName.ToString())
+                        if (_tabpage.ObjectParentTable == _tbconf.TableName)
                         {
                             this.RightPanelUserControl.tabControl1.TabPages.Remove(_tabpage);
                         }

@@ -306,7 +306,7 @@ namespace DorteRo.ResultReport
 
         private void fillTextBoxes(ClusterStrategy _input)
         {
-            recordsTextBox.Text = String.Format("{0:#,0}", Convert.ToInt32(rowCount));
+            recordsTextBox.Text = String.Format("{0:#,0}", rowCount);
             clusterStrategyNameTextBox.Text = clusterStrategy.StratName;
             if(clusterStrategy.Data.CleaningStrat != null)
             {

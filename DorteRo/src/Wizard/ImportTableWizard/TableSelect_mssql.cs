@@ -131,7 +131,7 @@ namespace DorteRo.Wizard.ImportTableWizard
             {
                 // The type check is exact, so subclasses of InvalidOperationException get the
                 // plain message without the driver hint.
-                if (e.GetType() == new InvalidOperationException().GetType())
+                if (e.GetType() == typeof(InvalidOperationException))
                     MessageBox.Show(this, e.Message + " Please download these drivers from the Microsoft website and install them on your system.", "CYRADOR Match", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 else
                     MessageBox.Show(this, e.Message, "CYRADOR Match");
