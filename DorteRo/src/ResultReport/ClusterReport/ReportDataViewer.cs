@@ -257,16 +257,16 @@ namespace DorteRo.ResultReport.ClusterReport
         /// </summary>
         public IList<String> GetSelectedColumnNames()
         {
-            List<String> tmp = new List<string>();
+            List<String> names = new List<string>();
             foreach (DataGridViewColumn col in dgv_data.Columns)
             {
                 // Dedupe is always hidden, so only Preserve record needs an explicit exclusion.
                 if (!(col.Name.Equals("Preserve record")) && col.Visible)
                 {
-                    tmp.Add(col.Name);
+                    names.Add(col.Name);
                 }
             }
-            return tmp;
+            return names;
         }
 
         private void dgv_data_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

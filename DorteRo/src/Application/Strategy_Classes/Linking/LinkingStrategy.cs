@@ -14,7 +14,7 @@ namespace DorteRo.Application.Strategy_Classes.Linking
         public MatchData LinkData { get; set; }
         #endregion
 
-        #region Contructor
+        #region Constructor
         public LinkingStrategy(string _name, TableConfig _inputtableconfig) : base(_name, _inputtableconfig)
         {
         }
