@@ -391,9 +391,7 @@ namespace CsvDb {
 						escapeenclose = (escapeenclose) ? false : enclosedfield;
 						enclosedfield = !enclosedfield;
 					} else if (buf[x] == _seperator && enclosedfield == false) {
-						if (escapeenclose) {
-							escapeenclose = false;
-						}
+						escapeenclose = false;
 						if (name.Equals("")) metadata[count].name = "Column"+count;
 						else {
 							metadata[count].name = name;
