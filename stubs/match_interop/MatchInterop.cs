@@ -112,8 +112,9 @@ namespace match_interop
                 values[i] = matchcols.Select(c => CleanValue(records.Rows[i], c)).ToArray();
                 StringBuilder key = new StringBuilder();
                 foreach (IColDef c in segmentcols) key.Append(CleanValue(records.Rows[i], c)).Append('\u0001');
-                if (!segmentlist.TryGetValue(key.ToString(), out List<int> members))
-                    segmentlist[key.ToString()] = members = new List<int>();
+                string segment = key.ToString();
+                if (!segmentlist.TryGetValue(segment, out List<int> members))
+                    segmentlist[segment] = members = new List<int>();
                 members.Add(i);
             }
             segments = segmentlist.Count;
@@ -145,11 +146,12 @@ namespace match_interop
             }
             foreach (int i in Enumerable.Range(0, n).OrderBy(i => clusterof[i]))
             {
+                object[] items = records.Rows[i].ItemArray;
                 List<object> row = new List<object> { clusterof[i] };
-                row.AddRange(records.Rows[i].ItemArray);
+                row.AddRange(items);
                 if (dedupe != DeduplicationType.NONE)
                 {
-                    row.Add(records.Rows[i].ItemArray.Count(v => v != null && v != DBNull.Value && v.ToString().Trim().Length > 0));
+                    row.Add(items.Count(v => v != null && v != DBNull.Value && v.ToString().Trim().Length > 0));
                     row.Add(false);
                 }
                 result.Rows.Add(row.ToArray());
